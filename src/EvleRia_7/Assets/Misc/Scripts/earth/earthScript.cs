@@ -21,6 +21,7 @@ public class earthScript : MonoBehaviour
 		string currentLevel = Application.loadedLevelName.ToString(); //returns levelX, where X is the current level number
 		int length = currentLevel.Length;
 		int currentLevelNumber = UnityBuiltins.parseInt(currentLevel.Substring(5, length - 5));
+		GameObject.Find("GUIlevelNumber").SendMessage("setCurrentLevelName", new int[] { getCurrentLevelNumber(currentLevel), PlayerPrefs.GetInt("lastLevelNumber") });
 
 		if (currentLevelNumber == 11) currentLevelNumber++; //No bump or main texture for level 11
 

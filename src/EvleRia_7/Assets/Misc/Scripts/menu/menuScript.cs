@@ -13,6 +13,7 @@ public class menuScript : MonoBehaviour
 	{
 		bool prevLevel = getPrevLevelCompleted(((Object)gameObject).name);
 		int currentLevelNumber = getCurrentLevelNumber(((Object)gameObject).name);
+		if (currentLevelNumber > PlayerPrefs.GetInt("lastLevelNumber")) PlayerPrefs.SetInt("lastLevelNumber", currentLevelNumber); //the game's last level
 		if (currentLevelNumber == 11) currentLevelNumber++;
 		Texture earthTexture = (Texture)Resources.Load("earth" + currentLevelNumber % 11 + "Bump");
 		gameObject.renderer.material.SetTexture("_BumpMap", earthTexture);
