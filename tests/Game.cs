@@ -32,6 +32,6 @@ public abstract class Game
 	//a level entered from the menu, after its overview, with the cannon ready
 	protected static void ready(int level) { play("load menu", "load level" + level, "wait 2.1"); }
 
-	//a mouse drag from the cannon down to the given point, released there
-	protected static void fire(float x, float y) { play("platform desktop", "mouse 400 188", "down ramp", "mouse " + x + " " + y, "wait 0.02", "up ramp"); }
+	//a mouse drag from the cannon down to the given point, released there; then back to touches
+	protected static void fire(float x, float y) { play("platform desktop", "mouse 400 188", "down ramp", "mouse " + x + " " + y, "wait 0.02", "up ramp", "platform android"); }
 }
