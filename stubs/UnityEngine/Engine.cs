@@ -66,7 +66,7 @@ namespace UnityEngine
 				body.transform.position = body.transform.position + body.velocity * Time.deltaTime;
 			}
 			foreach (MonoBehaviour b in behaviours<MonoBehaviour>().Where(b => !b.started && b.enabled)) { b.started = true; call(b, "Start", null); }
-			foreach (MonoBehaviour b in behaviours<MonoBehaviour>().Where(b => b.started && b.enabled && !b.destroyed)) call(b, "Update", null);
+			foreach (MonoBehaviour b in behaviours<MonoBehaviour>().Where(b => b.started && b.enabled && !b.gone)) call(b, "Update", null);
 			foreach (Routine r in routines.ToList())
 				if (r.frame < frameCount && Time.time >= r.due && routines.Remove(r) && r.owner) step(r);
 			foreach (var d in destroys.Where(d => d.due <= Time.time).ToList()) { destroys.Remove(d); destroy(d.target); }
@@ -80,13 +80,13 @@ namespace UnityEngine
 		static void destroy(Object target)
 		{
 			if (!target) return;
-			target.destroyed = true;
+			target.gone = true;
 			if (target is Component c) { c.gameObject.components.Remove(c); return; }
 			GameObject o = (GameObject)target;
 			objects.Remove(o);
 			o.transform.parent = null;
 			foreach (Transform child in o.transform.children.ToList()) destroy(child.gameObject);
-			foreach (Component k in o.components) k.destroyed = true;
+			foreach (Component k in o.components) k.gone = true;
 		}
 
 		//calls a script's method by name, with or without its parameter; one that returns IEnumerator runs as a coroutine
