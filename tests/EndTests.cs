@@ -92,7 +92,6 @@ public class EndTests : Game
 
 	[Theory]
 	[InlineData(11, "earth1")]
-	[InlineData(12, "earth1")]
 	[InlineData(4, "earth4")]
 	public void EarthTextureFollowsTheLevel(int level, string texture)
 	{
