@@ -49,13 +49,7 @@ public static class Host
 			case "scroll": Engine.scrollWheel = number(w[1]); Engine.Frame(); Engine.scrollWheel = 0; break;
 			case "collide": contact("OnCollisionEnter", find(w[1]), find(w[2])); break;
 			case "touching": contact("OnCollisionStay", find(w[1]), find(w[2])); break;
-			case "trigger":
-				string message = "OnTrigger" + char.ToUpper(w[1][0]) + w[1].Substring(1);
-				GameObject a = find(w[2]), b = find(w[3]);
-				a.SendMessage(message, b.GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
-				b.SendMessage(message, a.GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
-				Engine.Frame();
-				break;
+			case "trigger": both("OnTrigger" + char.ToUpper(w[1][0]) + w[1].Substring(1), find(w[2]), find(w[3]), other => other.GetComponent<Collider>()); break;
 			case "show": return w.Length > 1 ? show(find(name)) : string.Join(Environment.NewLine, Engine.objects.Select(o => path(o.transform))) + Environment.NewLine;
 			case "prefs": return string.Join(Environment.NewLine, PlayerPrefs.all()) + Environment.NewLine;
 			default: return "unknown command: " + line + Environment.NewLine;
@@ -81,8 +75,14 @@ public static class Host
 	static void contact(string message, GameObject a, GameObject b)
 	{
 		Vector3 point = (a.transform.position + b.transform.position) / 2;
-		a.SendMessage(message, new Collision(b, point), SendMessageOptions.DontRequireReceiver);
-		b.SendMessage(message, new Collision(a, point), SendMessageOptions.DontRequireReceiver);
+		both(message, a, b, other => new Collision(other, point));
+	}
+
+	//the message on each of the two objects, about the other one; then one frame
+	static void both(string message, GameObject a, GameObject b, Func<GameObject, object> about)
+	{
+		a.SendMessage(message, about(b), SendMessageOptions.DontRequireReceiver);
+		b.SendMessage(message, about(a), SendMessageOptions.DontRequireReceiver);
 		Engine.Frame();
 	}
 

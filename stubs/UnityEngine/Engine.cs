@@ -215,7 +215,7 @@ namespace UnityEngine
 
 		public static int GetInt(string key) { return keys.TryGetValue(key, out int value) ? value : 0; }
 		public static void SetInt(string key, int value) { keys[key] = value; }
-		public static void Save() { File.WriteAllLines(file, keys.Select(k => k.Key + "=" + k.Value)); }
+		public static void Save() { File.WriteAllLines(file, all()); }
 		public static IEnumerable<string> all() { return keys.Select(k => k.Key + "=" + k.Value); }
 	}
 
