@@ -73,11 +73,11 @@ public static class Scenes
 		}
 		texture("GUIEndLevelNext", 0.7F, 0.3F, "levelComplete");
 
-		//the cannon, its meteor and the black hole that feeds it
+		//the cannon at the top, its meteor and the black hole that feeds it
 		GameObject powerBar = new GameObject("powerBar");
-		powerBar.transform.position = new Vector3(0, 0, -40);
+		powerBar.transform.position = new Vector3(0, 0, 40);
 		powerBar.AddComponent<Renderer>().enabled = false;
-		GameObject rocketObject = body("rocket", 0, -36, 1, null);
+		GameObject rocketObject = body("rocket", 0, 36, 1, null);
 		rocketObject.renderer.enabled = false;
 		rocketObject.AddComponent<Rigidbody>().isKinematic = true;
 		rocketObject.AddComponent<AudioSource>();
@@ -97,19 +97,19 @@ public static class Scenes
 		rocket.rocketBounceEffect = prefab("rocketBounceEffect");
 		rocket.mark = prefab("mark");
 		rocket.mark.tag = "mark";
-		GameObject ramp = body("ramp", 0, -40, 3, null);
+		GameObject ramp = body("ramp", 0, 40, 3, null);
 		ramp.AddComponent<AudioSource>();
 		rampScript cannon = ramp.AddComponent<rampScript>();
 		cannon.rocket = rocketObject;
 		cannon.powerBar = powerBar;
 		cannon.fireSound = clip("fire");
-		place(new GameObject("rampCameraSpot"), 0, -30);
-		GameObject blackHole = place(new GameObject("blackHole"), 0, -55);
+		place(new GameObject("rampCameraSpot"), 0, 30);
+		GameObject blackHole = place(new GameObject("blackHole"), 0, 55);
 		blackHole.AddComponent<blackHoleScript>().rotationSpeed = 20;
 		foreach (string system in new[] { "fireSystem", "iceSystem" }) child(system, blackHole).AddComponent<ParticleSystem>().enableEmission = false;
 
 		//the earth, a planet, an obstacle meteor, a gold star, wormholes, a probe and a star system
-		GameObject earth = body("earth1", 0, 40, 5, null);
+		GameObject earth = body("earth1", 0, -40, 5, null);
 		earth.AddComponent<Rigidbody>();
 		earth.AddComponent<Light>().range = 2;
 		earth.AddComponent<AudioSource>();
@@ -122,18 +122,18 @@ public static class Scenes
 		field(earth, "gravityField", 20);
 		earthLogic.cameraColider = field(earth, "cameraSwitch", 30);
 		earthLogic.cameraColider.AddComponent<cameraSwitchScript>().earth = earth;
-		GameObject planet = body("planet", -30, 10, 4, null);
+		GameObject planet = body("planet", -30, -10, 4, null);
 		planet.AddComponent<Rigidbody>();
 		planet.AddComponent<planetScript>();
 		field(planet, "gravityField", 12);
-		GameObject meteor = body("meteor", 30, 10, 1.5F, "deadly");
+		GameObject meteor = body("meteor", 30, -10, 1.5F, "deadly");
 		meteor.AddComponent<Rigidbody>();
 		meteor.AddComponent<meteorScript>().earth = earth;
-		GameObject star = body("goldStar", 0, 10, 2, null);
+		GameObject star = body("goldStar", 0, -10, 2, null);
 		star.GetComponent<Collider>().isTrigger = true;
 		star.AddComponent<Rigidbody>().isKinematic = true;
 		star.AddComponent<goldStarScript>().starCollectEffect = prefab("starCollectEffect");
-		GameObject wormHole1 = body("wormHole1", 40, -20, 3, null), wormHole2 = body("wormHole2", -40, 30, 3, null);
+		GameObject wormHole1 = body("wormHole1", 40, 20, 3, null), wormHole2 = body("wormHole2", -40, -30, 3, null);
 		foreach (GameObject hole in new[] { wormHole1, wormHole2 })
 		{
 			hole.GetComponent<Collider>().isTrigger = true;
@@ -142,7 +142,7 @@ public static class Scenes
 			wormHole.pairHole = hole == wormHole1 ? wormHole2 : wormHole1;
 			wormHole.teleportSound = clip("teleport");
 		}
-		GameObject probeParent = place(new GameObject("probeParent"), 25, 30);
+		GameObject probeParent = place(new GameObject("probeParent"), 25, -30);
 		GameObject probe = body("probe", 0, 0, 1, "probe");
 		probe.transform.parent = probeParent.transform;
 		probe.transform.localPosition = Vector3.zero;
@@ -156,7 +156,7 @@ public static class Scenes
 		probeLogic.probeBoomEffect = prefab("probeBoomEffect");
 		probeLogic.probeBoomEffect.AddComponent<Light>().intensity = 8;
 		probeLogic.probeBoomEffect.AddComponent<probeBoomScript>();
-		starSystemScript starSystem = place(new GameObject("starSystem"), -60, -60).AddComponent<starSystemScript>();
+		starSystemScript starSystem = place(new GameObject("starSystem"), -60, 60).AddComponent<starSystemScript>();
 		starSystem.star = prefab("star");
 		starSystem.starsNumber = 5;
 		place(new GameObject("borderRight"), 100, 0);

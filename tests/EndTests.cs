@@ -7,7 +7,7 @@ public class EndTests : Game
 	public void DestroyedEarthSavesTheStarAndOpensTheCompleteMenu()
 	{
 		ready(2);
-		fire(400, 150);
+		fire(400, 254);
 		play("collide earth1 rocket");
 		Assert.Equal(1, PlayerPrefs.GetInt("level2"));
 		Assert.Equal("silverStar", find("GUIstar").guiTexture.texture.name);
@@ -36,12 +36,12 @@ public class EndTests : Game
 	{
 		ready(2);
 		play("trigger enter goldStar rocket");
-		fire(400, 150);
+		fire(400, 254);
 		play("collide earth1 rocket");
 		Assert.Equal(2, PlayerPrefs.GetInt("level2"));
 		Assert.Equal("goldStar", find("GUIstar").guiTexture.texture.name);
 		ready(2);
-		fire(400, 150);
+		fire(400, 254);
 		play("collide earth1 rocket");
 		Assert.Equal(2, PlayerPrefs.GetInt("level2"));
 		Assert.Equal("silverStar", find("GUIstar").guiTexture.texture.name);
@@ -51,7 +51,7 @@ public class EndTests : Game
 	public void NextLoadsTheFollowingLevelWithItsLabel()
 	{
 		ready(2);
-		fire(400, 150);
+		fire(400, 254);
 		play("wait 1", "collide earth1 rocket", "wait 5.1");
 		Assert.NotEmpty(GameObject.FindGameObjectsWithTag("mark"));
 		play("tap GUIEndLevelNext", "wait 0.02");
@@ -74,7 +74,7 @@ public class EndTests : Game
 	public void FailedMenuReloadsOrGoesToTheMenu()
 	{
 		ready(2);
-		fire(400, 150);
+		fire(400, 254);
 		play("collide rocket planet", "collide rocket planet", "collide rocket planet", "wait 2.1");
 		Assert.All(GameObject.FindGameObjectsWithTag("levelFailed"), item => Assert.True(item.guiElement.enabled));
 		Assert.All(GameObject.FindGameObjectsWithTag("levelComplete"), item => Assert.False(item.guiElement.enabled));
@@ -84,7 +84,7 @@ public class EndTests : Game
 		Assert.NotSame(earth, find("earth1"));
 		Assert.Equal("Planet 2/15", find("GUIlevelNumber").guiText.text);
 		play("wait 2.1");
-		fire(400, 150);
+		fire(400, 254);
 		play("wait 1", "collide rocket planet", "collide rocket planet", "collide rocket planet", "wait 2.1", "tap GUIEndLevelMenu", "wait 0.02");
 		Assert.Equal("menu", Application.loadedLevelName);
 		Assert.Empty(GameObject.FindGameObjectsWithTag("mark"));

@@ -10,28 +10,28 @@ public class FlightTests : Game
 	[Fact]
 	public void LevelOpensInOverviewThenDragAimsTheCannon()
 	{
-		play("load menu", "load level2", "platform desktop", "mouse 400 188", "down ramp", "mouse 440 148", "wait 0.02");
+		play("load menu", "load level2", "platform desktop", "mouse 400 292", "down ramp", "mouse 440 252", "wait 0.02");
 		Assert.Equal(new Vector3(0, 140, 0), camera.position);
 		Assert.False(find("powerBar").renderer.enabled);
 		play("up ramp", "wait 2");
-		Assert.Equal(new Vector3(0, 80, -30), camera.position);
-		play("mouse 400 188", "down ramp", "mouse 440 148", "wait 0.02");
+		Assert.Equal(new Vector3(0, 80, 30), camera.position);
+		play("mouse 400 292", "down ramp", "mouse 440 252", "wait 0.02");
 		Assert.True(find("powerBar").renderer.enabled);
 		Assert.Equal(135, find("rocket").transform.eulerAngles.y, 3);
 		Assert.Equal(135, find("powerBar").transform.eulerAngles.y, 3);
 		Assert.Equal(-1.25F, find("powerBar").transform.localScale.z, 3);
-		play("mouse 380 300", "wait 0.02");
+		play("mouse 380 404", "wait 0.02");
 		Assert.Equal(135, find("rocket").transform.eulerAngles.y, 3);
 	}
 
 	[Theory]
-	[InlineData(360, 148, 225)]
-	[InlineData(440, 148, 135)]
-	[InlineData(400, 148, 180)]
+	[InlineData(360, 252, 225)]
+	[InlineData(440, 252, 135)]
+	[InlineData(400, 252, 180)]
 	public void AngleTurnsToTheDragsSide(float x, float y, float angle)
 	{
 		ready(2);
-		play("platform desktop", "mouse 400 188", "down ramp");
+		play("platform desktop", "mouse 400 292", "down ramp");
 		ramp.computeAngle(new Vector2(x, y));
 		Assert.Equal(angle, state<float>(ramp, "angle"), 3);
 	}
@@ -40,7 +40,7 @@ public class FlightTests : Game
 	public void NothingAimsWhilePaused()
 	{
 		ready(2);
-		play("tap GUImenu", "platform desktop", "mouse 400 188", "down ramp", "mouse 440 148", "wait 0.02");
+		play("tap GUImenu", "platform desktop", "mouse 400 292", "down ramp", "mouse 440 252", "wait 0.02");
 		Assert.False(state<bool>(ramp, "click"));
 		Assert.False(find("powerBar").renderer.enabled);
 	}
@@ -49,9 +49,9 @@ public class FlightTests : Game
 	public void TouchDragOnAndroidAimsAndFires()
 	{
 		ready(2);
-		play("touch began 400 188", "touch moved 400 98");
+		play("touch began 400 292", "touch moved 400 202");
 		Assert.Equal(30, state<float>(ramp, "distance"), 3);
-		play("touch ended 400 98");
+		play("touch ended 400 202");
 		Assert.True(state<bool>(ramp, "fired"));
 		Assert.Equal(6, find("rocket").rigidbody.velocity.magnitude, 3);
 	}
@@ -60,13 +60,13 @@ public class FlightTests : Game
 	public void ReleaseBelowTheStartFiresTheMeteorOnce()
 	{
 		ready(2);
-		fire(400, 150);
+		fire(400, 254);
 		play("wait 1.1", "load level2", "wait 2.1");
 		GameObject[] marks = GameObject.FindGameObjectsWithTag("mark");
 		Assert.NotEmpty(marks);
-		fire(400, 150);
+		fire(400, 254);
 		Assert.All(marks, mark => Assert.False(mark));
-		Assert.Equal(new Vector3(0, 0, 7.6F), find("rocket").rigidbody.velocity);
+		Assert.Equal(new Vector3(0, 0, -7.6F), find("rocket").rigidbody.velocity);
 		Assert.True(find("rocket").GetComponent<Light>().enabled);
 		Assert.True(find("rocket/halo").GetComponent<Light>().enabled);
 		Assert.True(find("rocket/fireEmitter").GetComponent<ParticleSystem>().isPlaying);
@@ -74,15 +74,15 @@ public class FlightTests : Game
 		Assert.False(find("GUIresume").guiTexture.enabled);
 		Assert.Contains("fire", find("ramp").audio.oneShots);
 		Assert.False(AdvertisementHandler.shown);
-		fire(400, 100);
-		Assert.Equal(new Vector3(0, 0, 7.6F), find("rocket").rigidbody.velocity);
+		fire(400, 204);
+		Assert.Equal(new Vector3(0, 0, -7.6F), find("rocket").rigidbody.velocity);
 		play("wait 1");
 		Assert.Equal(new Vector3(0, 80, find("rocket").transform.position.z), camera.position);
 	}
 
 	[Theory]
-	[InlineData(400, 187, 10)]
-	[InlineData(400, 100, 500)]
+	[InlineData(400, 291, 10)]
+	[InlineData(400, 204, 500)]
 	public void LaunchForceIsClamped(float x, float y, float force)
 	{
 		ready(2);
@@ -94,7 +94,7 @@ public class FlightTests : Game
 	public void ReleaseAboveTheStartDoesNotFire()
 	{
 		ready(2);
-		fire(400, 200);
+		fire(400, 304);
 		Assert.False(state<bool>(ramp, "fired"));
 		Assert.True(find("rocket").rigidbody.isKinematic);
 	}
@@ -104,10 +104,10 @@ public class FlightTests : Game
 	{
 		ready(2);
 		play("tap GUIresume", "wait 0.02");
-		Assert.Equal(new Vector3(0, 100, 40), camera.position);
+		Assert.Equal(new Vector3(0, 100, -40), camera.position);
 		Assert.Equal("resume", find("GUIresume").guiTexture.texture.name);
 		play("tap GUIresume", "wait 0.02");
-		Assert.Equal(new Vector3(0, 80, -30), camera.position);
+		Assert.Equal(new Vector3(0, 80, 30), camera.position);
 		play("scroll 1");
 		Assert.Equal(60, camera.position.y, 3);
 		play("scroll 3", "scroll 3", "scroll 3");
@@ -120,7 +120,7 @@ public class FlightTests : Game
 	public void FreeCameraPansAndPinchesWithinTheBorders()
 	{
 		ready(2);
-		fire(400, 150);
+		fire(400, 254);
 		play("tap GUIcamera");
 		Assert.True(state<bool>(find("Main Camera").GetComponent<cameraScript>(), "freeCamera"));
 		Vector3 start = camera.position;
@@ -152,13 +152,13 @@ public class FlightTests : Game
 	public void CameraTurnsToTheEarthWhileAMovingMeteorIsNearIt()
 	{
 		ready(2);
-		fire(400, 150);
-		find("rocket").transform.position = new Vector3(0, 0, 20);
-		play("trigger stay earth1/cameraSwitch rocket");
-		Assert.Equal(new Vector3(0, 80, 40), camera.position);
-		Assert.Equal(new Vector3(0, -1, 0), camera.forward);
+		fire(400, 254);
 		find("rocket").transform.position = new Vector3(0, 0, -20);
 		play("trigger stay earth1/cameraSwitch rocket");
+		Assert.Equal(new Vector3(0, 80, -40), camera.position);
+		Assert.Equal(new Vector3(0, -1, 0), camera.forward);
+		find("rocket").transform.position = new Vector3(0, 0, 20);
+		play("trigger exit earth1/cameraSwitch rocket");
 		Assert.Equal(find("rocket").transform.position.z, camera.position.z, 3);
 	}
 
@@ -170,7 +170,7 @@ public class FlightTests : Game
 		Assert.Equal("cometTextureIce", find("rocket").renderer.material.GetTexture("_MainTex").name);
 		Assert.True(find("blackHole/iceSystem").GetComponent<ParticleSystem>().enableEmission);
 		Assert.False(find("blackHole/fireSystem").GetComponent<ParticleSystem>().enableEmission);
-		fire(400, 150);
+		fire(400, 254);
 		play("trigger enter rocket planet/gravityField");
 		Assert.Contains("atmoBreak", find("rocket").audio.oneShots);
 		Assert.True(find("atmoBreakEffect(Clone)"));
@@ -188,7 +188,7 @@ public class FlightTests : Game
 	public void ThreePlanetHitsFailTheLevel()
 	{
 		ready(2);
-		fire(400, 150);
+		fire(400, 254);
 		play("collide rocket planet");
 		Assert.Equal(2, state<int>(find("rocket").GetComponent<rocketScript>(), "aliveness"));
 		Assert.True(find("rocketBounceEffect(Clone)"));
@@ -207,12 +207,12 @@ public class FlightTests : Game
 	public void MeteorOutsideTheBordersOrTooLongInFlightFails()
 	{
 		ready(2);
-		fire(400, 150);
+		fire(400, 254);
 		find("rocket").transform.position = new Vector3(101, 0, 0);
 		play("wait 0.02");
 		Assert.True(state<bool>(find("rocket").GetComponent<rocketScript>(), "levelFailedVar"));
 		ready(2);
-		fire(400, 187);
+		fire(400, 291);
 		play("wait 59");
 		Assert.False(state<bool>(find("rocket").GetComponent<rocketScript>(), "levelFailedVar"));
 		play("wait 1.1");
@@ -223,7 +223,7 @@ public class FlightTests : Game
 	public void IceMeteorShattersOnTheEarthAndFailsLater()
 	{
 		ready(3);
-		fire(400, 150);
+		fire(400, 254);
 		play("collide rocket earth1");
 		Assert.True(find("earth1"));
 		Assert.True(find("iceBreakEffect(Clone)"));
@@ -237,7 +237,7 @@ public class FlightTests : Game
 	{
 		ready(2);
 		Assert.False(find("GUIreload").guiTexture.enabled);
-		fire(400, 150);
+		fire(400, 254);
 		play("tap GUImenu", "tap GUIreload", "wait 0.02");
 		Assert.True(state<bool>(ramp, "fired"));
 		play("tap GUITextResume", "tap GUIreload", "wait 0.02");

@@ -33,5 +33,5 @@ public abstract class Game
 	protected static void ready(int level) { play("load menu", "load level" + level, "wait 2.1"); }
 
 	//a mouse drag from the cannon down to the given point, released there; then back to touches
-	protected static void fire(float x, float y) { play("platform desktop", "mouse 400 188", "down ramp", "mouse " + x + " " + y, "wait 0.02", "up ramp", "platform android"); }
+	protected static void fire(float x, float y) { play("platform desktop", "mouse 400 292", "down ramp", "mouse " + x + " " + y, "wait 0.02", "up ramp", "platform android"); }
 }

@@ -48,7 +48,7 @@ public class LevelTests : Game
 		earth.incrementStars("collect");
 		earth.incrementStars("hit");
 		Assert.Equal(2, state<int>(earth, "stars"));
-		Assert.Equal(0, PlayerPrefs.GetInt("level2"));
+		Assert.Equal(2, PlayerPrefs.GetInt("level2"));
 	}
 
 	[Fact]
@@ -111,7 +111,7 @@ public class LevelTests : Game
 		Assert.NotEqual(lit, find("light1").GetComponent<Light>().enabled);
 		Assert.Equal(find("light1").GetComponent<Light>().enabled, find("light2").GetComponent<Light>().enabled);
 		play("trigger stay probeParent/probe earth1/gravityField");
-		Assert.True(find("probe").rigidbody.velocity.z > 0);
+		Assert.True(find("probe").rigidbody.velocity.z < 0);
 		play("trigger enter wormHole1 probeParent/probe");
 		Assert.Equal(find("wormHole2").transform.position, find("probeParent").transform.position);
 		Assert.Equal(5, Engine.objects.Count(o => o.name == "star(Clone)" && Vector3.Distance(o.transform.position, find("starSystem").transform.position) > 299));
@@ -131,6 +131,6 @@ public class LevelTests : Game
 		play("trigger exit wormHole2 rocket", "trigger enter wormHole2 rocket");
 		Assert.Equal(find("wormHole1").transform.position, find("rocket").transform.position);
 		play("trigger enter wormHole2 earth1/cameraSwitch");
-		Assert.Equal(new Vector3(0, 0, 40), find("earth1/cameraSwitch").transform.position);
+		Assert.Equal(new Vector3(0, 0, -40), find("earth1/cameraSwitch").transform.position);
 	}
 }

@@ -161,7 +161,7 @@ public void ApplyPower(float pow) {
 		emitterIce.Play();
 	
 	float appliedForce=Mathf.Clamp(pow*power,10.0f, 500.0f);
-	rigidbody.AddRelativeForce(transform.forward*(appliedForce));
+	rigidbody.AddRelativeForce(Vector3.forward*(appliedForce));
 }
 
 //sound and effect on collision with gravity field

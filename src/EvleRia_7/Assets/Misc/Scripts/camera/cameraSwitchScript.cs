@@ -55,4 +55,9 @@ public class cameraSwitchScript : MonoBehaviour
 
 		changeNumberOfDeadlyObjects(count);
 	}
+
+	public void OnTriggerExit()
+	{
+		OnTriggerStay();
+	}
 }

@@ -62,12 +62,12 @@ public class earthScript : MonoBehaviour
 
 	public void incrementStars(string type)
 	{
-		if (stars < 2)
+		if (stars < 2 || type == "hit")
 		{
 			if (type == "hit" && starCounterLock == false)
 			{
 				starCounterLock = true;
-				stars++;
+				if (stars < 2) stars++;
 				if (stars > PlayerPrefs.GetInt(Application.loadedLevelName.ToString())) PlayerPrefs.SetInt(Application.loadedLevelName.ToString(), stars);
 			}
 
