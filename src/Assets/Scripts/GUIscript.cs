@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class GUIscript : MonoBehaviour
@@ -168,11 +166,11 @@ public class GUIscript : MonoBehaviour
         }
     }
 
-    public virtual void setCurrentLevelName(int[] @params)
+    public virtual void setCurrentLevelName(int[] levelNumbers)
     {
         if (this.guiText.name == "GUIlevelNumber")
         {
-            this.guiText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Planet ", (object)@params[0]), "/"), (object)@params[1]);
+            this.guiText.text = "Planet " + levelNumbers[0] + "/" + levelNumbers[1];
         }
     }
 
@@ -198,7 +196,7 @@ public class GUIscript : MonoBehaviour
             }
             string levelName = Application.loadedLevelName.ToString();
             int nameLength = levelName.Length;
-            int levelNumber = UnityBuiltins.parseInt(levelName.Substring(5, (nameLength - 5)));
+            int levelNumber = int.Parse(levelName.Substring(5, (nameLength - 5)));
             if ((levelNumber >= PlayerPrefs.GetInt("lastLevelNumber")))
             {
                 GameObject.Find("GUIEndLevelNext").guiTexture.enabled = false;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class earthScript : MonoBehaviour
@@ -20,7 +19,7 @@ public class earthScript : MonoBehaviour
 	{
 		string currentLevel = Application.loadedLevelName.ToString(); //returns levelX, where X is the current level number
 		int length = currentLevel.Length;
-		int currentLevelNumber = UnityBuiltins.parseInt(currentLevel.Substring(5, length - 5));
+		int currentLevelNumber = int.Parse(currentLevel.Substring(5, length - 5));
 		GameObject.Find("GUIlevelNumber").SendMessage("setCurrentLevelName", new int[] { getCurrentLevelNumber(currentLevel), PlayerPrefs.GetInt("lastLevelNumber") });
 
 		if (currentLevelNumber == 11) currentLevelNumber++; //No bump or main texture for level 11
@@ -112,7 +111,7 @@ public class earthScript : MonoBehaviour
 	public int getCurrentLevelNumber(string currentLevel)
 	{
 		int length = currentLevel.Length;
-		return UnityBuiltins.parseInt(currentLevel.Substring(5, length - 5));
+		return int.Parse(currentLevel.Substring(5, length - 5));
 	}
 
 	public void setFailed()

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class menuScript : MonoBehaviour
@@ -90,7 +89,7 @@ public class menuScript : MonoBehaviour
 	public bool getPrevLevelCompleted(string currentLevel)
 	{
 		int length = currentLevel.Length;
-		int currentLevelNumber = UnityBuiltins.parseInt(currentLevel.Substring(5, length - 5));
+		int currentLevelNumber = int.Parse(currentLevel.Substring(5, length - 5));
 		currentLevelNumber--;
 
 		if (currentLevel == "level1" || PlayerPrefs.GetInt("level" + currentLevelNumber) > 0)
@@ -107,6 +106,6 @@ public class menuScript : MonoBehaviour
 	public int getCurrentLevelNumber(string currentLevel)
 	{
 		int length = currentLevel.Length;
-		return UnityBuiltins.parseInt(currentLevel.Substring(5, length - 5));
+		return int.Parse(currentLevel.Substring(5, length - 5));
 	}
 }
