@@ -194,7 +194,7 @@ public class GUIscript : MonoBehaviour
             {
                 levelCompleteItems[i].guiTexture.enabled = true;
             }
-            string levelName = Application.loadedLevelName.ToString();
+            string levelName = Application.loadedLevelName;
             int nameLength = levelName.Length;
             int levelNumber = int.Parse(levelName.Substring(5, (nameLength - 5)));
             if ((levelNumber >= PlayerPrefs.GetInt("lastLevelNumber")))

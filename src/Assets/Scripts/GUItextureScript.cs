@@ -12,11 +12,11 @@ public class GUItextureScript : MonoBehaviour {
 				gameObject.guiTexture.enabled = false;
 				float wi = 15*wh;
 				setInsetWidth(wi);
-				float xpos = (float)-1.2*gameObject.guiTexture.pixelInset.width;
+				float xpos = -1.2f*gameObject.guiTexture.pixelInset.width;
 				setInsetX(xpos);
 				float he = gameObject.guiTexture.pixelInset.width;
 				setInsetHeight(he);
-				float ypos = (float)-1.2*gameObject.guiTexture.pixelInset.width;
+				float ypos = -1.2f*gameObject.guiTexture.pixelInset.width;
 				setInsetY(ypos);
 		}
 		
@@ -25,11 +25,11 @@ public class GUItextureScript : MonoBehaviour {
 				gameObject.guiTexture.enabled = true;
 				float wi2 = 15*wh;
 				setInsetWidth(wi2);
-				float xpos2 = (float)-1.2*gameObject.guiTexture.pixelInset.width;
+				float xpos2 = -1.2f*gameObject.guiTexture.pixelInset.width;
 				setInsetX(xpos2);
 				float he2 = gameObject.guiTexture.pixelInset.width;
 				setInsetHeight(he2);
-				float ypos2 = (float)-1.2*gameObject.guiTexture.pixelInset.width;
+				float ypos2 = -1.2f*gameObject.guiTexture.pixelInset.width;
 				setInsetY(ypos2);
 		}
 		
@@ -37,11 +37,11 @@ public class GUItextureScript : MonoBehaviour {
 				gameObject.guiTexture.enabled = true;
 				float wi = 15*wh;
 				setInsetWidth(wi);
-				float xpos = (float)0.2*gameObject.guiTexture.pixelInset.width;
+				float xpos = 0.2f*gameObject.guiTexture.pixelInset.width;
 				setInsetX(xpos);
 				float he = gameObject.guiTexture.pixelInset.width;
 				setInsetHeight(he);
-				float ypos = (float)-1.2*gameObject.guiTexture.pixelInset.width;
+				float ypos = -1.2f*gameObject.guiTexture.pixelInset.width;
 				setInsetY(ypos);
 		}
 
@@ -51,11 +51,11 @@ public class GUItextureScript : MonoBehaviour {
 				gameObject.guiTexture.enabled = false;
 				float wi = 15*wh;
 				setInsetWidth(wi);
-				float xpos = (float)0.2*gameObject.guiTexture.pixelInset.width;
+				float xpos = 0.2f*gameObject.guiTexture.pixelInset.width;
 				setInsetX(xpos);
 				float he = gameObject.guiTexture.pixelInset.width;
 				setInsetHeight(he);
-				float ypos = (float)0.2*gameObject.guiTexture.pixelInset.width;
+				float ypos = 0.2f*gameObject.guiTexture.pixelInset.width;
 				setInsetY(ypos);
 		}
 
@@ -73,7 +73,7 @@ public class GUItextureScript : MonoBehaviour {
 				setInsetWidth(wi);
 				float he = gameObject.guiTexture.pixelInset.width;
 				setInsetHeight(he);
-				float xpos = (float)-0.5*gameObject.guiTexture.pixelInset.width;
+				float xpos = -0.5f*gameObject.guiTexture.pixelInset.width;
 				setInsetX(xpos);
 		}
 		if(gameObject.name == "GUIEndLevelNext"){
@@ -82,7 +82,7 @@ public class GUItextureScript : MonoBehaviour {
 				setInsetWidth(wi);
 				float he = gameObject.guiTexture.pixelInset.width;
 				setInsetHeight(he);
-				float xpos = (float)-0.5*gameObject.guiTexture.pixelInset.width;
+				float xpos = -0.5f*gameObject.guiTexture.pixelInset.width;
 				setInsetX(xpos);
 		}
 		if(gameObject.name == "GUIEndLevelReload"){
@@ -91,7 +91,7 @@ public class GUItextureScript : MonoBehaviour {
 				setInsetWidth(wi);
 				float he = gameObject.guiTexture.pixelInset.width;
 				setInsetHeight(he);
-				float xpos = (float)-0.5*gameObject.guiTexture.pixelInset.width;
+				float xpos = -0.5f*gameObject.guiTexture.pixelInset.width;
 				setInsetX(xpos);
 		}
 		
@@ -101,7 +101,7 @@ public class GUItextureScript : MonoBehaviour {
 				setInsetWidth(wi);
 				float he = gameObject.guiTexture.pixelInset.width;
 				setInsetHeight(he);
-				float xpos = (float)-0.5*gameObject.guiTexture.pixelInset.width;
+				float xpos = -0.5f*gameObject.guiTexture.pixelInset.width;
 				setInsetX(xpos);
 				if(Application.loadedLevelName=="menu")
 					gameObject.guiTexture.enabled = true;
@@ -111,9 +111,9 @@ public class GUItextureScript : MonoBehaviour {
 				setInsetWidth(wi);
 				float he = gameObject.guiTexture.pixelInset.width;
 				setInsetHeight(he);
-				float xpos = (float)-0.5*gameObject.guiTexture.pixelInset.width;
+				float xpos = -0.5f*gameObject.guiTexture.pixelInset.width;
 				setInsetX(xpos);
-				float ypos = (float)-0.5*gameObject.guiTexture.pixelInset.width;
+				float ypos = -0.5f*gameObject.guiTexture.pixelInset.width;
 				setInsetY(ypos);
 		}
 		if(gameObject.name=="GUIsound") {
@@ -122,7 +122,7 @@ public class GUItextureScript : MonoBehaviour {
 				setInsetWidth(wi);
 				float he = gameObject.guiTexture.pixelInset.width;
 				setInsetHeight(he);
-				float xpos = (float)-1*gameObject.guiTexture.pixelInset.width;
+				float xpos = -1*gameObject.guiTexture.pixelInset.width;
 				setInsetX(xpos);
 				if(PlayerPrefs.GetInt("sounds")==1)
 					guiTexture.texture = (Texture) Resources.Load("soundON");
@@ -139,7 +139,7 @@ public class GUItextureScript : MonoBehaviour {
 				setInsetWidth(wi);
 				float he = gameObject.guiTexture.pixelInset.width;
 				setInsetHeight(he);
-				float xpos = (float)-2.2*gameObject.guiTexture.pixelInset.width;
+				float xpos = -2.2f*gameObject.guiTexture.pixelInset.width;
 				setInsetX(xpos);
 				if(PlayerPrefs.GetInt("music")==1)
 					guiTexture.texture = (Texture) Resources.Load("musicON");
@@ -240,7 +240,7 @@ public class GUItextureScript : MonoBehaviour {
 				if(Time.timeScale != 0)
 					if(guiTexture.HitTest(Input.GetTouch(0).position)) {
 						clickSoundPlayer.GetComponent<AudioSource>().audio.Play();
-						Application.LoadLevel(Application.loadedLevelName.ToString());
+						Application.LoadLevel(Application.loadedLevelName);
 					}
 					if(Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Ended && guiTexture.name == "GUIresume")
 					if(Time.timeScale != 0)
@@ -290,11 +290,11 @@ public class GUItextureScript : MonoBehaviour {
 					if(Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Ended && guiTexture.name == "GUIEndLevelReload")
 					if(guiTexture.HitTest(Input.GetTouch(0).position)) {
 						clickSoundPlayer.GetComponent<AudioSource>().audio.Play();
-						Application.LoadLevel(Application.loadedLevelName.ToString());
+						Application.LoadLevel(Application.loadedLevelName);
 					}
 					if(Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Ended && guiTexture.name == "GUIEndLevelNext")
 					if(guiTexture.HitTest(Input.GetTouch(0).position)) { //+1 to level number
-  						string lastLevel = Application.loadedLevelName.ToString();
+  						string lastLevel = Application.loadedLevelName;
 						int strL = lastLevel.Length;
   						int lastLevelNumber = int.Parse(lastLevel.Substring(5,strL-5));
   						lastLevelNumber = lastLevelNumber+1;

@@ -115,7 +115,7 @@ public IEnumerator OnCollisionEnter (Collision collision) {
 	renderer.enabled=false;
 	rigidbody.collider.enabled=false;
 	rigidbody.isKinematic=true;
-	emitterIce.enableEmission=(false);
+	emitterIce.enableEmission=false;
 	yield return new WaitForSeconds(5);
 	aliveness=0;
 	}
@@ -131,10 +131,10 @@ public IEnumerator levelFailed() {
 	Destroy(gameObject.audio,3.1F);
 	
 	if(fireice==0)
-	emitterFire.enableEmission=(false);
+	emitterFire.enableEmission=false;
 	
 	if(fireice==1)
-	emitterIce.enableEmission=(false);
+	emitterIce.enableEmission=false;
 	
 	if(transform.Find("halo"))
 	{

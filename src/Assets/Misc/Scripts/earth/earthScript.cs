@@ -17,7 +17,7 @@ public class earthScript : MonoBehaviour
 	// Use this for initialization
 	public void Start()
 	{
-		string currentLevel = Application.loadedLevelName.ToString(); //returns levelX, where X is the current level number
+		string currentLevel = Application.loadedLevelName; //returns levelX, where X is the current level number
 		int length = currentLevel.Length;
 		int currentLevelNumber = int.Parse(currentLevel.Substring(5, length - 5));
 		GameObject.Find("GUIlevelNumber").SendMessage("setCurrentLevelName", new int[] { getCurrentLevelNumber(currentLevel), PlayerPrefs.GetInt("lastLevelNumber") });
@@ -45,13 +45,13 @@ public class earthScript : MonoBehaviour
 
 			if (transform.Find("postGravityField"))
 			{
-				float tempColor = ((Transform)transform.Find("postGravityField")).renderer.material.color.r + 4 * tempDestroyed;
+				float tempColor = transform.Find("postGravityField").renderer.material.color.r + 4 * tempDestroyed;
 				Color alma = transform.Find("postGravityField").renderer.material.color;
 				alma.r = tempColor;
-				((Transform)transform.Find("postGravityField")).renderer.material.color = alma;
-				((Transform)transform.Find("postGravityField")).transform.localScale = ((Transform)transform.Find("postGravityField")).transform.localScale - new Vector3(destroyed / 4, destroyed / 4, destroyed / 4);
+				transform.Find("postGravityField").renderer.material.color = alma;
+				transform.Find("postGravityField").transform.localScale = transform.Find("postGravityField").transform.localScale - new Vector3(destroyed / 4, destroyed / 4, destroyed / 4);
 
-				if (((Transform)transform.Find("postGravityField")).transform.localScale.x <= -30) Object.Destroy(((Component)transform.Find("postGravityField")).gameObject);
+				if (transform.Find("postGravityField").transform.localScale.x <= -30) Object.Destroy(transform.Find("postGravityField").gameObject);
 			}
 
 			if (gameObject.renderer.material.color.r < 1.9F) gameObject.renderer.material.color = gameObject.renderer.material.color + new Color(tempDestroyed, -tempDestroyed, -tempDestroyed);
@@ -67,7 +67,7 @@ public class earthScript : MonoBehaviour
 			{
 				starCounterLock = true;
 				if (stars < 2) stars++;
-				if (stars > PlayerPrefs.GetInt(Application.loadedLevelName.ToString())) PlayerPrefs.SetInt(Application.loadedLevelName.ToString(), stars);
+				if (stars > PlayerPrefs.GetInt(Application.loadedLevelName)) PlayerPrefs.SetInt(Application.loadedLevelName, stars);
 			}
 
 			if (type == "collect") stars++;
@@ -93,9 +93,9 @@ public class earthScript : MonoBehaviour
 				rigidbody.angularDrag = 0.5F;
 
 				destroyed = 0.001F;
-				if (transform.Find("gravityField")) ((Transform)transform.Find("gravityField")).name = "postGravityField";
+				if (transform.Find("gravityField")) transform.Find("gravityField").name = "postGravityField";
 
-				Object.Destroy(((Component)transform.Find("cameraSwitch")).gameObject);
+				Object.Destroy(transform.Find("cameraSwitch").gameObject);
 
 				GameObject.Find("ramp").SendMessage("setLevelDone");
 				GameObject.Find("rocket").SendMessage("winLevel");

@@ -17,7 +17,7 @@ public class goldStarScript : MonoBehaviour
 	public void OnTriggerEnter(Collider collider)
 	{
 		//When star is close enough to anything that can kickl the bucket, star is collected and destroyed
-		if (((Component)collider).tag == "deadly" || ((Component)collider).tag == "ice" ||((Component)collider).tag == "probe")
+		if (collider.tag == "deadly" || collider.tag == "ice" || collider.tag == "probe")
 		{
 			GameObject.Find("earth1").SendMessage("incrementStars", "collect");
 			Object.Instantiate(starCollectEffect, transform.position, transform.rotation);

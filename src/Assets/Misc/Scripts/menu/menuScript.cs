@@ -10,8 +10,8 @@ public class menuScript : MonoBehaviour
 	// Use this for initialization
 	public void Start()
 	{
-		bool prevLevel = getPrevLevelCompleted(((Object)gameObject).name);
-		int currentLevelNumber = getCurrentLevelNumber(((Object)gameObject).name);
+		bool prevLevel = getPrevLevelCompleted(gameObject.name);
+		int currentLevelNumber = getCurrentLevelNumber(gameObject.name);
 		if (currentLevelNumber > PlayerPrefs.GetInt("lastLevelNumber")) PlayerPrefs.SetInt("lastLevelNumber", currentLevelNumber); //the game's last level
 		if (currentLevelNumber == 11) currentLevelNumber++;
 		Texture earthTexture = (Texture)Resources.Load("earth" + currentLevelNumber % 11 + "Bump");
@@ -47,7 +47,7 @@ public class menuScript : MonoBehaviour
 				ray = Camera.main.ScreenPointToRay(touchPosition); //shoots a ray from the screen coordinates of the touch position to the game world
 
 				if (Physics.Raycast(ray, out hit, Mathf.Infinity)) //infinity for the ray means, that the touch is not limited to distance
-					if (((Object)((Component)hit.collider).gameObject == (Object)gameObject))
+					if (hit.collider.gameObject == gameObject)
 					{
 						if (Input.GetTouch(0).phase == TouchPhase.Began)
 						{
@@ -63,13 +63,13 @@ public class menuScript : MonoBehaviour
 
 						if (Input.GetTouch(0).phase == TouchPhase.Canceled) phase1 = false;
 
-						if (Input.GetTouch(0).phase == TouchPhase.Ended && phase1 == great && getPrevLevelCompleted(((Object)gameObject).name))//levels open to locked levels
+						if (Input.GetTouch(0).phase == TouchPhase.Ended && phase1 == great && getPrevLevelCompleted(gameObject.name))//levels open to locked levels
 						{
 							phase1 = false;
 							loadingScreen.guiTexture.enabled = true;
-							PlayerPrefs.SetInt("lastPlayedLevel", getCurrentLevelNumber(((Object)gameObject).name));
+							PlayerPrefs.SetInt("lastPlayedLevel", getCurrentLevelNumber(gameObject.name));
 							PlayerPrefs.Save();
-							Application.LoadLevel(((Object)gameObject).name);
+							Application.LoadLevel(gameObject.name);
 						}
 					}
 			}
@@ -79,10 +79,10 @@ public class menuScript : MonoBehaviour
 	public void OnMouseDown()
 	{
 		//If the game is on a non-mobile device, simple mouse input is handled
-		if (getPrevLevelCompleted(((Object)gameObject).name))
+		if (getPrevLevelCompleted(gameObject.name))
 		{
 			loadingScreen.guiTexture.enabled = true;
-			Application.LoadLevel(((Object)gameObject).name);
+			Application.LoadLevel(gameObject.name);
 		}
 	}
 

@@ -32,10 +32,10 @@ public class meteorScript : MonoBehaviour
 	public void OnTriggerStay(Collider collider)
 	{
 		//Gravity for meteor
-		if (((Object)collider).name == "gravityField")
+		if (collider.name == "gravityField")
 		{
-			Vector3 difference = ((Component)((Transform)((Component)collider).gameObject.transform).parent).gameObject.transform.position - transform.position;
-			float forceMagnitude = Vector3.Distance(((Component)((Transform)((Component)collider).gameObject.transform).parent).gameObject.transform.position, transform.position);
+			Vector3 difference = collider.gameObject.transform.parent.gameObject.transform.position - transform.position;
+			float forceMagnitude = Vector3.Distance(collider.gameObject.transform.parent.gameObject.transform.position, transform.position);
 			float force = gravityConst * gameObject.rigidbody.mass / (forceMagnitude * forceMagnitude);
 			rigidbody.AddForce(difference * force);
 		}
@@ -44,7 +44,7 @@ public class meteorScript : MonoBehaviour
 	public void OnCollisionStay(Collision collision)
 	{
 		//Meteor is destroyed when touching a planet
-		if (((Object)collision.gameObject).name == "planet" || ((Object)collision.gameObject).name == "earth1" || ((Object)collision.gameObject).name == "movingPlanet")
+		if (collision.gameObject.name == "planet" || collision.gameObject.name == "earth1" || collision.gameObject.name == "movingPlanet")
 		{
 			if (aliveness > 0)
 			{
