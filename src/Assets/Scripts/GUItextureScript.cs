@@ -6,11 +6,10 @@ public class GUItextureScript : MonoBehaviour {
 	private string mode="shoot";
 	public void Start() {
 		clickSoundPlayer = GameObject.Find("clickAudioPlayer");
-		float wh = Screen.width/100;
-		float hi = Screen.height/100;
+		float screenHorUnit = Screen.width/100;
 		if(gameObject.name == "GUIreload") {
 				gameObject.guiTexture.enabled = false;
-				float wi = 15*wh;
+				float wi = 15*screenHorUnit;
 				setInsetWidth(wi);
 				float xpos = -1.2f*gameObject.guiTexture.pixelInset.width;
 				setInsetX(xpos);
@@ -23,19 +22,19 @@ public class GUItextureScript : MonoBehaviour {
 		if(gameObject.name == "GUIresume") {
 			guiTexture.texture = (Texture) Resources.Load("eye");
 				gameObject.guiTexture.enabled = true;
-				float wi2 = 15*wh;
-				setInsetWidth(wi2);
-				float xpos2 = -1.2f*gameObject.guiTexture.pixelInset.width;
-				setInsetX(xpos2);
-				float he2 = gameObject.guiTexture.pixelInset.width;
-				setInsetHeight(he2);
-				float ypos2 = -1.2f*gameObject.guiTexture.pixelInset.width;
-				setInsetY(ypos2);
+				float wi = 15*screenHorUnit;
+				setInsetWidth(wi);
+				float xpos = -1.2f*gameObject.guiTexture.pixelInset.width;
+				setInsetX(xpos);
+				float he = gameObject.guiTexture.pixelInset.width;
+				setInsetHeight(he);
+				float ypos = -1.2f*gameObject.guiTexture.pixelInset.width;
+				setInsetY(ypos);
 		}
 		
 		if(gameObject.name == "GUImenu") {
 				gameObject.guiTexture.enabled = true;
-				float wi = 15*wh;
+				float wi = 15*screenHorUnit;
 				setInsetWidth(wi);
 				float xpos = 0.2f*gameObject.guiTexture.pixelInset.width;
 				setInsetX(xpos);
@@ -49,7 +48,7 @@ public class GUItextureScript : MonoBehaviour {
 		
 		if(gameObject.name == "GUIcamera") {
 				gameObject.guiTexture.enabled = false;
-				float wi = 15*wh;
+				float wi = 15*screenHorUnit;
 				setInsetWidth(wi);
 				float xpos = 0.2f*gameObject.guiTexture.pixelInset.width;
 				setInsetX(xpos);
@@ -69,7 +68,7 @@ public class GUItextureScript : MonoBehaviour {
 		
 		if(gameObject.name == "GUIEndLevelMenu"){
 				gameObject.guiTexture.enabled = false;
-				float wi = wh*15;
+				float wi = screenHorUnit*15;
 				setInsetWidth(wi);
 				float he = gameObject.guiTexture.pixelInset.width;
 				setInsetHeight(he);
@@ -78,7 +77,7 @@ public class GUItextureScript : MonoBehaviour {
 		}
 		if(gameObject.name == "GUIEndLevelNext"){
 			gameObject.guiTexture.enabled = false;
-				float wi = 15*wh;
+				float wi = 15*screenHorUnit;
 				setInsetWidth(wi);
 				float he = gameObject.guiTexture.pixelInset.width;
 				setInsetHeight(he);
@@ -87,7 +86,7 @@ public class GUItextureScript : MonoBehaviour {
 		}
 		if(gameObject.name == "GUIEndLevelReload"){
 				gameObject.guiTexture.enabled = false;
-				float wi = 15*wh;
+				float wi = 15*screenHorUnit;
 				setInsetWidth(wi);
 				float he = gameObject.guiTexture.pixelInset.width;
 				setInsetHeight(he);
@@ -97,7 +96,7 @@ public class GUItextureScript : MonoBehaviour {
 		
 		if(gameObject.name == "GUIstar"){
 			gameObject.guiTexture.enabled = false;
-				float wi = 15*wh;
+				float wi = 15*screenHorUnit;
 				setInsetWidth(wi);
 				float he = gameObject.guiTexture.pixelInset.width;
 				setInsetHeight(he);
@@ -107,7 +106,7 @@ public class GUItextureScript : MonoBehaviour {
 					gameObject.guiTexture.enabled = true;
 		}
 		if(gameObject.tag == "tutorialImage" || gameObject.tag == "forcedTutorial"){
-			float wi = 100*wh;
+			float wi = 100*screenHorUnit;
 				setInsetWidth(wi);
 				float he = gameObject.guiTexture.pixelInset.width;
 				setInsetHeight(he);
@@ -118,7 +117,7 @@ public class GUItextureScript : MonoBehaviour {
 		}
 		if(gameObject.name=="GUIsound") {
 				gameObject.guiTexture.enabled = false;
-				float wi = 15*wh;
+				float wi = 15*screenHorUnit;
 				setInsetWidth(wi);
 				float he = gameObject.guiTexture.pixelInset.width;
 				setInsetHeight(he);
@@ -135,7 +134,7 @@ public class GUItextureScript : MonoBehaviour {
 		}
 		if(gameObject.name=="GUImusic") {
 				gameObject.guiTexture.enabled = false;
-				float wi = 15*wh;
+				float wi = 15*screenHorUnit;
 				setInsetWidth(wi);
 				float he = gameObject.guiTexture.pixelInset.width;
 				setInsetHeight(he);
@@ -154,7 +153,7 @@ public class GUItextureScript : MonoBehaviour {
 		}
 		if(gameObject.name=="GUIexit") {
 				gameObject.guiTexture.enabled = false;
-				float wi = 15*wh;
+				float wi = 15*screenHorUnit;
 				setInsetWidth(wi);
 				float he = gameObject.guiTexture.pixelInset.width;
 				setInsetHeight(he);
@@ -165,7 +164,7 @@ public class GUItextureScript : MonoBehaviour {
 		}
 		if(gameObject.name=="GUImoreGames") {
 				gameObject.guiTexture.enabled = false;
-				float wi = 15*wh;
+				float wi = 15*screenHorUnit;
 				setInsetWidth(wi);
 				float he = gameObject.guiTexture.pixelInset.width;
 				setInsetHeight(he);
@@ -178,7 +177,7 @@ public class GUItextureScript : MonoBehaviour {
 		}
 		if(gameObject.name=="GUImoreGamesText") {
 				gameObject.guiTexture.enabled = false;
-				float wi = 15*wh;
+				float wi = 15*screenHorUnit;
 				setInsetWidth(wi);
 				float he = gameObject.guiTexture.pixelInset.width;
 				setInsetHeight(he);
@@ -246,16 +245,16 @@ public class GUItextureScript : MonoBehaviour {
 					if(Time.timeScale != 0)
 					if(guiTexture.HitTest(Input.GetTouch(0).position)) {
 						clickSoundPlayer.GetComponent<AudioSource>().audio.Play();
-						GameObject loco = GameObject.Find("ramp");
+						GameObject ramp = GameObject.Find("ramp");
 						if(mode=="look"){
 							mode = "shoot";
 							guiTexture.texture = (Texture) Resources.Load("eye");
-							loco.SendMessage("changeMode","shoot");
+							ramp.SendMessage("changeMode","shoot");
 						}
 						else if(mode=="shoot"){
 							mode = "look";
 							guiTexture.texture = (Texture) Resources.Load("resume");
-							loco.SendMessage("changeMode","look");
+							ramp.SendMessage("changeMode","look");
 						}
 					}
 					if(Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Ended && guiTexture.name == "GUImenu")
@@ -280,10 +279,10 @@ public class GUItextureScript : MonoBehaviour {
 					if(guiTexture.HitTest(Input.GetTouch(0).position)) {
 						AdvertisementHandler.HideAds();
 						clickSoundPlayer.GetComponent<AudioSource>().audio.Play();
-						GameObject[] ramps5 = GameObject.FindGameObjectsWithTag("mark");
-						for (int i = 0; i < ramps5.Length; i ++) {
-							GameObject ramp5 = ramps5[i];
-							Destroy(ramp5);
+						GameObject[] marks = GameObject.FindGameObjectsWithTag("mark");
+						for (int i = 0; i < marks.Length; i ++) {
+							GameObject mark = marks[i];
+							Destroy(mark);
 						}
 						Application.LoadLevel("menu");
 					}
@@ -300,10 +299,10 @@ public class GUItextureScript : MonoBehaviour {
   						lastLevelNumber = lastLevelNumber+1;
   						string nextLevel = "level"+lastLevelNumber;
 						clickSoundPlayer.GetComponent<AudioSource>().audio.Play();
-						GameObject[] ramps6 = GameObject.FindGameObjectsWithTag("mark");
-						for (int i = 0; i < ramps6.Length; i ++) {
-							GameObject ramp6 = ramps6[i];
-							Destroy(ramp6);
+						GameObject[] marks = GameObject.FindGameObjectsWithTag("mark");
+						for (int i = 0; i < marks.Length; i ++) {
+							GameObject mark = marks[i];
+							Destroy(mark);
 						}
 						PlayerPrefs.SetInt("lastPlayedLevel", lastLevelNumber);
 						PlayerPrefs.Save();

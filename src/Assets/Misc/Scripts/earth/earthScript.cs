@@ -45,10 +45,10 @@ public class earthScript : MonoBehaviour
 
 			if (transform.Find("postGravityField"))
 			{
-				float tempColor = transform.Find("postGravityField").renderer.material.color.r + 4 * tempDestroyed;
-				Color alma = transform.Find("postGravityField").renderer.material.color;
-				alma.r = tempColor;
-				transform.Find("postGravityField").renderer.material.color = alma;
+				float red = transform.Find("postGravityField").renderer.material.color.r + 4 * tempDestroyed;
+				Color fieldColor = transform.Find("postGravityField").renderer.material.color;
+				fieldColor.r = red;
+				transform.Find("postGravityField").renderer.material.color = fieldColor;
 				transform.Find("postGravityField").transform.localScale = transform.Find("postGravityField").transform.localScale - new Vector3(destroyed / 4, destroyed / 4, destroyed / 4);
 
 				if (transform.Find("postGravityField").transform.localScale.x <= -30) Object.Destroy(transform.Find("postGravityField").gameObject);

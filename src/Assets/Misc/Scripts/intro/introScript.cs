@@ -33,9 +33,9 @@ public class introScript : MonoBehaviour
 
 	public void FadeOut()
 	{
-		float tempColor = Mathf.Lerp(1, 0, t);
-		Color alma = gameObject.guiTexture.color;
-		alma.a = tempColor;
-		gameObject.guiTexture.color = alma;
+		float alpha = Mathf.Lerp(1, 0, t);
+		Color newColor = gameObject.guiTexture.color;
+		newColor.a = alpha;
+		gameObject.guiTexture.color = newColor;
 	}
 }

@@ -5,7 +5,7 @@ public class menuScript : MonoBehaviour
 {
 	public GameObject loadingScreen;
 	private Vector2 touchCoordinates;
-	private bool phase1;
+	private bool tapping;
 
 	// Use this for initialization
 	public void Start()
@@ -34,8 +34,6 @@ public class menuScript : MonoBehaviour
 	// Update is called once per frame
 	public void Update()
 	{
-		bool great = true;
-
 		//Check if the game is on an Android device
 		if (Application.platform == RuntimePlatform.Android)
 		{
@@ -51,21 +49,21 @@ public class menuScript : MonoBehaviour
 					{
 						if (Input.GetTouch(0).phase == TouchPhase.Began)
 						{
-							phase1 = true;
+							tapping = true;
 							touchCoordinates = Input.GetTouch(0).position;
 						}
 
 						if (Input.GetTouch(0).phase == TouchPhase.Moved)
 						{
-							if (Vector2.Distance(touchCoordinates, Input.GetTouch(0).position) > 10) phase1 = false;
+							if (Vector2.Distance(touchCoordinates, Input.GetTouch(0).position) > 10) tapping = false;
 							touchCoordinates = Input.GetTouch(0).position;
 						}
 
-						if (Input.GetTouch(0).phase == TouchPhase.Canceled) phase1 = false;
+						if (Input.GetTouch(0).phase == TouchPhase.Canceled) tapping = false;
 
-						if (Input.GetTouch(0).phase == TouchPhase.Ended && phase1 == great && getPrevLevelCompleted(gameObject.name))//levels open to locked levels
+						if (Input.GetTouch(0).phase == TouchPhase.Ended && tapping && getPrevLevelCompleted(gameObject.name))//levels open to locked levels
 						{
-							phase1 = false;
+							tapping = false;
 							loadingScreen.guiTexture.enabled = true;
 							PlayerPrefs.SetInt("lastPlayedLevel", getCurrentLevelNumber(gameObject.name));
 							PlayerPrefs.Save();

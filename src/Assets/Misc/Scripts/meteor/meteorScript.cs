@@ -35,8 +35,8 @@ public class meteorScript : MonoBehaviour
 		if (collider.name == "gravityField")
 		{
 			Vector3 difference = collider.gameObject.transform.parent.gameObject.transform.position - transform.position;
-			float forceMagnitude = Vector3.Distance(collider.gameObject.transform.parent.gameObject.transform.position, transform.position);
-			float force = gravityConst * gameObject.rigidbody.mass / (forceMagnitude * forceMagnitude);
+			float distance = Vector3.Distance(collider.gameObject.transform.parent.gameObject.transform.position, transform.position);
+			float force = gravityConst * gameObject.rigidbody.mass / (distance * distance);
 			rigidbody.AddForce(difference * force);
 		}
 	}
