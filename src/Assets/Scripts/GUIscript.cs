@@ -156,7 +156,7 @@ public class GUIscript : MonoBehaviour
         if (this.guiText.name == "GUIfps")
         {
             this.frameCount++;
-            if (!(Time.time <= this.nextUpdate))
+            if (Time.time > this.nextUpdate)
             {
                 this.nextUpdate = Time.time + 1f / this.updateRate;
                 this.fps = this.frameCount * this.updateRate;

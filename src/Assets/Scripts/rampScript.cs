@@ -32,9 +32,8 @@ public class rampScript : MonoBehaviour
 ///### toggleFreeCamera ----------------------------------------------------------------------------------------------
 public void toggleFreeCamera()
 	{
-	bool Boolchek = true;
 		 
-		if (freeCamera == Boolchek)
+		if (freeCamera == true)
 			{
 			freeCamera = false;
 			Camera.main.SendMessage("setFreeCamera", freeCamera);
@@ -47,18 +46,16 @@ public void toggleFreeCamera()
 			if (rocket)
 				{
 				Camera.main.transform.position = rocket.transform.position;
-				float y = 80;
 				Vector3 newPos = Camera.main.transform.position;
-				newPos.y = y;
+				newPos.y = 80;
 				Camera.main.transform.position = newPos;
 				}
 			else
 				{
 				//position camera over earth to enable free view mode for the first time
 				Camera.main.transform.position = GameObject.Find("earth1").transform.position;
-				float y2 = 40;
 				Vector3 newPos2 = Camera.main.transform.position;
-				newPos2.y = y2;
+				newPos2.y = 40;
 				Camera.main.transform.position = newPos2;
 				
 				}
@@ -69,13 +66,12 @@ public void toggleFreeCamera()
 ///toggle free Camera
 public void toggleFreeCameraGlobal() 
 	{
-	bool Boolchek = true;
 
 	int freeCameraTMP =  UnityEngine.PlayerPrefs.GetInt("freeCamera");
 	if (freeCameraTMP == 0)	freeCamera = false; 
 	if (freeCameraTMP == 1) freeCamera = true;		
 		 
-		if (freeCamera == Boolchek)
+		if (freeCamera == true)
 			{
 			freeCamera = false;
 			UnityEngine.PlayerPrefs.SetInt("freeCamera",0);
@@ -108,29 +104,25 @@ public IEnumerator changeMode(string opt)
 	if ((opt == "look") && (fired == false))
 		{
 		position = GameObject.Find("earth1");	
-		float y0 = 100;
 		Vector3 newPos0 = Camera.main.transform.position;
-		newPos0.y = y0;
+		newPos0.y = 100;
 		Camera.main.transform.position = newPos0;
 		}
 		
 	if (opt == "shoot")
 		{
 		position = GameObject.Find("rampCameraSpot");	
-		float y = 80;
 		Vector3 newPos = Camera.main.transform.position;
-		newPos.y = y;
+		newPos.y = 80;
 		Camera.main.transform.position = newPos;
 		}
 		
-	float x = position.transform.position.x ;
 	Vector3 newPosX = Camera.main.transform.position;
-	newPosX.x = x;
+	newPosX.x = position.transform.position.x;
 	Camera.main.transform.position = newPosX;
 		
-	float z = position.transform.position.z ;
 	Vector3 newPosZ = Camera.main.transform.position;
-	newPosZ.z = z;
+	newPosZ.z = position.transform.position.z;
 	Camera.main.transform.position = newPosZ;
 	yield return null;		
 	
@@ -157,8 +149,7 @@ public void Update()
 	{
 	if (UnityEngine.Application.platform == RuntimePlatform.Android)
 			{
-           		bool Boolchek = true;
-			if ((freeCamera == Boolchek && Time.timeScale != 0) 	
+			if ((freeCamera == true && Time.timeScale != 0) 	
 				||  (mode == "look" && fired == false && levelDone == false && Time.timeScale != 0)) 
 				{
 				if (Input.touchCount == 2 && GameObject.Find("GUImainMenu").guiTexture.enabled == false)
@@ -166,17 +157,14 @@ public void Update()
 					if (Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(1).phase == TouchPhase.Moved) 
 						{
 						// Store both touches.
-						Vector2 touchZero = new Vector2();
-						Vector2 touchOne = new Vector2();
-						float change = new float();
-						touchZero = Input.GetTouch(0).position;
-						touchOne = Input.GetTouch(1).position;
+						Vector2 touchZero = Input.GetTouch(0).position;
+						Vector2 touchOne = Input.GetTouch(1).position;
 
 		            	// Find the magnitude of the vector (the distance) between the touches in each frame.
 		            	currentPinchDistance = Vector2.Distance(touchZero, touchOne);
 		            	
 		            	
-		            	change = currentPinchDistance - previousPinchDistance;
+		            	float change = currentPinchDistance - previousPinchDistance;
 		            	
 		            	
 		            	
@@ -185,26 +173,23 @@ public void Update()
 		            		{
 		            		if (Camera.main.transform.position.y <= 140 && previousPinchDistance != 0)
 		            			{
-		            			float y = Camera.main.transform.position.y + (-change/10);
 		            			Vector3 newPos = Camera.main.transform.position;
-								newPos.y = y;
+								newPos.y = Camera.main.transform.position.y + (-change/10);
 								Camera.main.transform.position = newPos;        
 		            			}
 		            		}
 		            	
 		            	if  ( Camera.main.transform.position.y < 15 )
 		            		{
-		            		int y2 = 15;
 		            		Vector3 newPos2 = Camera.main.transform.position;
-							newPos2.y = y2;
+							newPos2.y = 15;
 							Camera.main.transform.position = newPos2;        
 		            		}
 		            		
 		            	if  ( Camera.main.transform.position.y > 140 )
 		            		{
-		            		int y3 = 140;
 		            		Vector3 newPos3 = Camera.main.transform.position;
-							newPos3.y = y3;
+							newPos3.y = 140;
 							Camera.main.transform.position = newPos3;        
 		            		}
 		            		
@@ -222,7 +207,7 @@ public void Update()
 					
 				}
 				
-			if (freeCamera == Boolchek && Time.timeScale != 0)
+			if (freeCamera == true && Time.timeScale != 0)
 				{
 				
 				if  (Input.touchCount == 1 && GameObject.Find("GUImainMenu").guiTexture.enabled == false)
@@ -232,23 +217,20 @@ public void Update()
 						
 						if (Input.GetTouch(0).phase == TouchPhase.Moved && doMoveCamera == true) 
 							{
-							Vector2 delta = new Vector2();
 							currentMove = Input.GetTouch(0).position;
 						
 							// Find the position in the current and previous frame of the touch.
-							delta = currentMove - previousMove;
+							Vector2 delta = currentMove - previousMove;
 	
 								if  (previousMove != new Vector2(0, 0))
 									{
-									float x = Camera.main.transform.position.x + (-delta.x/15);
 									Vector3 newPosX = Camera.main.transform.position;
-									newPosX.x = x;
+									newPosX.x = Camera.main.transform.position.x + (-delta.x/15);
 									Camera.main.transform.position = newPosX;
 	  
 
-									float z = Camera.main.transform.position.z + (-delta.y/15);
 									Vector3 newPosZ = Camera.main.transform.position;
-									newPosZ.z = z;
+									newPosZ.z = Camera.main.transform.position.z + (-delta.y/15);
 									Camera.main.transform.position = newPosZ;
 									}
 										
@@ -266,33 +248,29 @@ public void Update()
 				        
 				     if  ( Camera.main.transform.position.x >= GameObject.Find("borderRight").transform.position.x)
 		            		{
-		            		float x4 = GameObject.Find("borderRight").transform.position.x;
 		            		Vector3 newPos4 = Camera.main.transform.position;
-							newPos4.x = x4;
+							newPos4.x = GameObject.Find("borderRight").transform.position.x;
 							Camera.main.transform.position = newPos4;        
 		            		}
 		      		
 		         	if  ( Camera.main.transform.position.x <= GameObject.Find("borderLeft").transform.position.x)
 		            		{
-		            		float x5 = GameObject.Find("borderLeft").transform.position.x;
 		            		Vector3 newPos5 = Camera.main.transform.position;
-							newPos5.x = x5;
+							newPos5.x = GameObject.Find("borderLeft").transform.position.x;
 							Camera.main.transform.position = newPos5;        
 		            		}
 		            		
 		            if  ( Camera.main.transform.position.z >= GameObject.Find("borderTop").transform.position.z)
 		            		{
-		            		float x6 = GameObject.Find("borderTop").transform.position.z;
 		            		Vector3 newPos6 = Camera.main.transform.position;
-							newPos6.z = x6;
+							newPos6.z = GameObject.Find("borderTop").transform.position.z;
 							Camera.main.transform.position = newPos6;        
 		            		}
 		            		
 		            if  ( Camera.main.transform.position.z <= GameObject.Find("borderBottom").transform.position.z)
 		            		{
-		            		float x7 = GameObject.Find("borderBottom").transform.position.z;
 		            		Vector3 newPos7 = Camera.main.transform.position;
-							newPos7.z = x7;
+							newPos7.z = GameObject.Find("borderBottom").transform.position.z;
 							Camera.main.transform.position = newPos7;        
 		            		}
 		         
@@ -306,26 +284,23 @@ if (mode != "overview" && fired == false && levelDone == false && Input.GetAxis(
 		{
 		if (Camera.main.transform.position.y <= 140 )
 			{
-			float y4 = Camera.main.transform.position.y + (-Input.GetAxis("Mouse ScrollWheel")*20);
 			Vector3 newPos4 = Camera.main.transform.position;
-			newPos4.y = y4;
+			newPos4.y = Camera.main.transform.position.y + (-Input.GetAxis("Mouse ScrollWheel")*20);
 			Camera.main.transform.position = newPos4;        
 			}
 		}
 	}
 	if  ( Camera.main.transform.position.y < 15 && levelDone == false)
 		{
-		int y5 = 15;
 		Vector3 newPos5 = Camera.main.transform.position;
-		newPos5.y = y5;
+		newPos5.y = 15;
 		Camera.main.transform.position = newPos5;        
 		}
 		
 	if  ( Camera.main.transform.position.y > 140 && levelDone == false)
 		{
-		int y6 = 140;
 		Vector3 newPos6 = Camera.main.transform.position;
-		newPos6.y = y6;
+		newPos6.y = 140;
 		Camera.main.transform.position = newPos6;        
 		}
 	
@@ -372,15 +347,13 @@ if (mode != "overview" && fired == false && levelDone == false && Input.GetAxis(
 						powerBar.transform.localScale = newPosZ;
 		                
 		                
-		                float y = angle;
 		                Vector3 newPosY = powerBar.transform.eulerAngles;
-						newPosY.y = y;
+						newPosY.y = angle;
 						powerBar.transform.eulerAngles = newPosY;
 		            
 		                //ANGLE
-		                float y2 = angle;
 		                Vector3 newPosY2 = rocket.transform.eulerAngles;
-						newPosY2.y = y2;
+						newPosY2.y = angle;
 						rocket.transform.eulerAngles = newPosY2;
 		            
 		            
@@ -409,15 +382,13 @@ if (mode != "overview" && fired == false && levelDone == false && Input.GetAxis(
 						powerBar.transform.localScale = newPosZ;
 		                
 		                
-		                float y3 = angle;
 		                Vector3 newPosY3 = powerBar.transform.eulerAngles;
-						newPosY3.y = y3;
+						newPosY3.y = angle;
 						powerBar.transform.eulerAngles = newPosY3;
 		            
 		                //ANGLE
-		                float y4 = angle;
 		                Vector3 newPosY4 = rocket.transform.eulerAngles;
-						newPosY4.y = y4;
+						newPosY4.y = angle;
 						rocket.transform.eulerAngles = newPosY4;
 		            
 		            
@@ -523,10 +494,8 @@ public void startDrag()
 ///### computeAngle ----------------------------------------------------------------------------------------------
 public void computeAngle(Vector2 newMousePos) 
 	{
-	float mHyp = new float();
-	mHyp = 0;
-	float mOpp = new float();
-	mOpp = 0;
+	float mHyp = 0;
+	float mOpp = 0;
 
 	
 	

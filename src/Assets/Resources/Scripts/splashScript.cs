@@ -9,23 +9,18 @@ private int fade=0;
 public void Start () {
 
 	//set splash image size according to monitior resolution
-	float pixelWidth = Screen.width/100;
-	float pixelHeight = Screen.height/100;
-	float width=100*pixelWidth;
+	float screenHorUnit = Screen.width/100;
 	Rect inset=gameObject.guiTexture.pixelInset;
-	inset.width=width;
+	inset.width=100*screenHorUnit;
 	gameObject.guiTexture.pixelInset=inset;
-	float height=1.777f*gameObject.guiTexture.pixelInset.width;
 	inset=gameObject.guiTexture.pixelInset;
-	inset.height=height;
+	inset.height=1.777f*gameObject.guiTexture.pixelInset.width;
 	gameObject.guiTexture.pixelInset=inset;
-	float x=-0.5f*gameObject.guiTexture.pixelInset.width;
 	inset=gameObject.guiTexture.pixelInset;
-	inset.x=x;
+	inset.x=-0.5f*gameObject.guiTexture.pixelInset.width;
 	gameObject.guiTexture.pixelInset=inset;
-	float y=-0.5f* gameObject.guiTexture.pixelInset.height;
 	inset=gameObject.guiTexture.pixelInset;
-	inset.y=y;
+	inset.y=-0.5f* gameObject.guiTexture.pixelInset.height;
 	gameObject.guiTexture.pixelInset=inset;
 }
 
@@ -63,9 +58,8 @@ public void fadeIn()
 if(fade==0)
 {
 	fade=1;
-	int a = 1;
     Color newColor = gameObject.guiTexture.color;
-    newColor.a = a;
+    newColor.a = 1;
     gameObject.guiTexture.color = newColor;
 }
 }
